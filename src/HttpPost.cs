@@ -378,7 +378,7 @@ namespace TorveNex
                     compilerParameters.GenerateExecutable = false;
                     compilerParameters.GenerateInMemory = true;
                     compilerParameters.ReferencedAssemblies.Add("System.dll");
-                    compilerParameters.ReferencedAssemblies.Add("System.XML.dll");
+                    compilerParameters.ReferencedAssemblies.Add("System.Xml.dll");
                     compilerParameters.ReferencedAssemblies.Add("System.Web.Services.dll");
                     compilerParameters.ReferencedAssemblies.Add("System.Data.dll");
 
