@@ -359,6 +359,8 @@ namespace TorveNex
 
                     Stream stream = webClient.OpenRead(url + "?WSDL");
                     ServiceDescription serviceDescription = ServiceDescription.Read(stream);//ServiceDescription-WSDL寓言
+                    stream.Close();
+                    webClient.Dispose();
 
                     ServiceDescriptionImporter serviceDescriptionImporter = new ServiceDescriptionImporter();//使代理类生效
                     serviceDescriptionImporter.ProtocolName = "Soap";

@@ -41,6 +41,10 @@ namespace TorveNex.Tests
             List<Point> odd = MathClass.GetEllipsePoint(100, 50, 5);
             Assert.Equal(5, odd.Count);
             Assert.Equal(odd[2].Y, odd[3].Y);
+
+            List<Point> hundred = MathClass.GetEllipsePoint(100, 50, 100);
+            Assert.Equal(100, hundred[25].X, 9);
+            Assert.Equal(0, hundred[75].X, 9);
         }
 
         [Fact]
