@@ -97,7 +97,7 @@ namespace TorveNex
                 {
                     writeStream = webRequest.GetRequestStream();
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
                     return "";
                 }
@@ -112,7 +112,7 @@ namespace TorveNex
                 {
                     myResponse = (HttpWebResponse)webRequest.GetResponse();
                 }
-                catch (WebException E)
+                catch (WebException)
                 {
                     return "";
                 }
@@ -169,7 +169,7 @@ namespace TorveNex
                 catch { }
                 return r;
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 return "";
             }
@@ -218,7 +218,7 @@ namespace TorveNex
                 {
                     writeStream = webRequest.GetRequestStream();
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
                     return "";
                 }
@@ -234,7 +234,7 @@ namespace TorveNex
                 {
                     myResponse = (HttpWebResponse)webRequest.GetResponse();
                 }
-                catch (WebException E)
+                catch (WebException)
                 {
                     return "";
                 }
@@ -257,7 +257,7 @@ namespace TorveNex
 
                 return r;
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 return "";
             }
@@ -374,7 +374,7 @@ namespace TorveNex
                     codeCompileUnit.Namespaces.Add(codeNamespace);
 
                     serviceDescriptionImporter.Import(codeNamespace, codeCompileUnit);
-                    Microsoft.CSharp.CSharpCodeProvider icc = new Microsoft.CSharp.CSharpCodeProvider(); ;
+                    Microsoft.CSharp.CSharpCodeProvider icc = new Microsoft.CSharp.CSharpCodeProvider();
                     ICodeCompiler codeCompiler = icc.CreateCompiler();
                     CompilerParameters compilerParameters = new CompilerParameters();
                     compilerParameters.GenerateExecutable = false;

@@ -62,7 +62,7 @@ namespace TorveNex
             {
                 re = (string)JsonConvertType.GetMethods(BindingFlags.Public | BindingFlags.Static).Where(m => m.ToString() == "System.String SerializeObject(System.Object)").First().Invoke(null, new object[] { value });
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 re = "";
             }
@@ -81,7 +81,7 @@ namespace TorveNex
             {
                 re = (T)JsonConvertType.GetMethods(BindingFlags.Public | BindingFlags.Static).Where(m => m.ToString() == "T DeserializeObject[T](System.String)").First().MakeGenericMethod(typeof(T)).Invoke(null, new object[] { json });
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 re = default(T);
             }
@@ -98,9 +98,9 @@ namespace TorveNex
             object re;
             try
             {
-                re = (object)JsonConvertType.GetMethods(BindingFlags.Public | BindingFlags.Static).Where(m => m.ToString() == "System.Object DeserializeObject(System.String, System.Type)").First().Invoke(null, new object[] { value, type });
+                re = JsonConvertType.GetMethods(BindingFlags.Public | BindingFlags.Static).Where(m => m.ToString() == "System.Object DeserializeObject(System.String, System.Type)").First().Invoke(null, new object[] { value, type });
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 re = null;
             }

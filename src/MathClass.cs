@@ -17,7 +17,7 @@ namespace TorveNex
         {
             List<Point> list = new List<Point>();
             //要取的点的弧度
-            double Hudu = 1.0 * Math.PI / 180.0 * (360.00 / count);
+            double Hudu = Math.PI / 180.0 * (360.00 / count);
             //椭圆中心X坐标
             int PointCenterX = width / 2;
             //椭圆中心Y坐标
