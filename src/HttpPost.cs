@@ -117,7 +117,6 @@ namespace TorveNex
                     return "";
                 }
                 XmlTextReader reader = null;
-                StreamReader readerSt = null;
 
 
                 ///获取返回的数据
@@ -138,33 +137,12 @@ namespace TorveNex
                 catch { }
                 try
                 {
-                    readerSt.Close();
-                }
-                catch { }
-                try
-                {
                     readStream.Dispose();
                 }
                 catch { }
                 try
                 {
                     readStream.Close();
-                }
-                catch { }
-                try
-                {
-                    writeStream = null;
-                }
-                catch { }
-
-                try
-                {
-                    webRequest = null;
-                }
-                catch { }
-                try
-                {
-                    myResponse = null;
                 }
                 catch { }
                 return r;
@@ -274,8 +252,7 @@ namespace TorveNex
             reqparm.Add("unit", "month");
             reqparm.Add("GetOrSet", "get");
             byte[] responsebytes = wc.UploadValues(url, "POST", reqparm);
-            string result = UTF8Encoding.UTF8.GetString(responsebytes);
-            return result;
+            return UTF8Encoding.UTF8.GetString(responsebytes);
         }
         public static string HttpConnect2(string url){
 

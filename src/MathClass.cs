@@ -181,8 +181,7 @@ namespace TorveNex
         /// <returns>得到中心点</returns>
         public static Point1 GetPoint4CenterPoint(string p1, string p2, string p3, string p4)
         {
-            Point1 pf = GetPoint4CenterPoint(Point1.ParsePoint2(p1), Point1.ParsePoint2(p2), Point1.ParsePoint2(p3), Point1.ParsePoint2(p4));
-            return pf;
+            return GetPoint4CenterPoint(Point1.ParsePoint2(p1), Point1.ParsePoint2(p2), Point1.ParsePoint2(p3), Point1.ParsePoint2(p4));
         }
         private static List<Point1> RotatePoint4(Point1 p1, Point1 p2, Point1 p3, Point1 p4, double angle)
         {
@@ -221,8 +220,7 @@ namespace TorveNex
         /// <returns>返回旋转后的点</returns>
         public static List<Point1> RotatePoint4(string p1, string p2, string p3, string p4, double angle)
         { 
-            List<Point1> pl= RotatePoint4(Point1.ParsePoint2(p1), Point1.ParsePoint2(p2), Point1.ParsePoint2(p3), Point1.ParsePoint2(p4), angle);
-            return pl;
+            return RotatePoint4(Point1.ParsePoint2(p1), Point1.ParsePoint2(p2), Point1.ParsePoint2(p3), Point1.ParsePoint2(p4), angle);
         }
 
     }
