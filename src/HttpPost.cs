@@ -351,8 +351,8 @@ namespace TorveNex
                     codeCompileUnit.Namespaces.Add(codeNamespace);
 
                     serviceDescriptionImporter.Import(codeNamespace, codeCompileUnit);
-                    Microsoft.CSharp.CSharpCodeProvider icc = new Microsoft.CSharp.CSharpCodeProvider();
-                    ICodeCompiler codeCompiler = icc.CreateCompiler();
+                    Microsoft.CSharp.CSharpCodeProvider codeProvider = new Microsoft.CSharp.CSharpCodeProvider();
+                    ICodeCompiler codeCompiler = codeProvider.CreateCompiler();
                     CompilerParameters compilerParameters = new CompilerParameters();
                     compilerParameters.GenerateExecutable = false;
                     compilerParameters.GenerateInMemory = true;

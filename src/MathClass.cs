@@ -33,35 +33,35 @@ namespace TorveNex
             }
             //修改点的分布位置，让其效果更佳明显，分布更加均匀！
             //第64个和第128个X坐标位置不变，Y坐标位置变为第一个点的坐标，其余点则根据第一个点和第64个点求出直线并根据其直线原点位置修改点的位置，紧贴着直线。从而让点的分布符合正态分布
-            double one = list.Count / 2.0;
-            int ii = list.Count / 2;
-            if (one == ii)
+            double exactHalf = list.Count / 2.0;
+            int half = list.Count / 2;
+            if (exactHalf == half)
             {
-                List<Point> pointsq1 = GetLinePoints(list[0], list[ii], ii - 1, false);
+                List<Point> pointsq1 = GetLinePoints(list[0], list[half], half - 1, false);
                 for (int j = 0; j < pointsq1.Count; j++)
                 {
                     list[j + 1] = new Point(list[j + 1].X, pointsq1[j].Y);
                 }
-                List<Point> pointsq2 = GetLinePoints(list[ii], list[0], ii - 1, false);
+                List<Point> pointsq2 = GetLinePoints(list[half], list[0], half - 1, false);
                 pointsq2.Reverse();
                 for (int j = 0; j < pointsq2.Count; j++)
                 {
-                    list[j + ii + 1] = new Point(list[j + ii + 1].X, pointsq2[j].Y);
+                    list[j + half + 1] = new Point(list[j + half + 1].X, pointsq2[j].Y);
                 }
             }
             else
             {
-                List<Point> pointsq1 = GetLinePoints(list[0], list[ii], ii - 1, false);
+                List<Point> pointsq1 = GetLinePoints(list[0], list[half], half - 1, false);
                 for (int j = 0; j < pointsq1.Count; j++)
                 {
                     list[j + 1] = new Point(list[j + 1].X, pointsq1[j].Y);
                 }
-                List<Point> pointsq2 = GetLinePoints(list[ii+1], list[0], ii - 1, false);
+                List<Point> pointsq2 = GetLinePoints(list[half+1], list[0], half - 1, false);
                 for (int j = 0; j < pointsq2.Count; j++)
                 {
-                    list[j + ii + 2] = new Point(list[j + ii + 2].X, pointsq2[j].Y);
+                    list[j + half + 2] = new Point(list[j + half + 2].X, pointsq2[j].Y);
                 }
-                list[ii + 1] = new Point(list[ii + 1].X, list[ii].Y);
+                list[half + 1] = new Point(list[half + 1].X, list[half].Y);
             }
             return list;
         }
